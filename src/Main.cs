@@ -44,14 +44,13 @@ namespace ActionCombat {
         }
 
         private void SerializeObject(string filename) {
-            var x = new XmlSerializer(typeof(Settings));
-            var i = new Settings();
+            var serializer = new XmlSerializer(typeof(Settings));
 
             // FileMode.Create truncates an existing file, and CloseOutput makes closing the writer
             // also close the stream.
             XmlWriter xmlWriter = XmlWriter.Create(new FileStream(filename, FileMode.Create),
                 new XmlWriterSettings {Indent = true, IndentChars = "\t", OmitXmlDeclaration = true, CloseOutput = true});
-            x.Serialize(xmlWriter, i);
+            serializer.Serialize(xmlWriter, new Settings());
             xmlWriter.Close();
         }
 
