@@ -22,13 +22,10 @@ namespace ActionCombat {
         }
 
         private void DeserializeObject(string filename) {
-            Settings settings;
             using (Stream fileStream = new FileStream(filename, FileMode.Open)) {
                 var serializer = new XmlSerializer(typeof(Settings));
-                settings = (Settings)serializer.Deserialize(fileStream);
+                CurrentSettings = (Settings)serializer.Deserialize(fileStream);
             }
-
-            CurrentSettings = settings;
         }
 
         // OnGameStart loads the settings file, or uses and writes the default settings if it can't be read
